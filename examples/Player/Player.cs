@@ -4,12 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 public static class Player
 {
     const float Step = 1f / 30;
-    const string Usage = "usage: wait N | tap X Y | drag X Y DX DY";
+    const string Usage = "usage: wait N | tap X Y | drag X Y DX DY | pref KEY VALUE";
 
     public static void Main()
     {
@@ -47,6 +48,9 @@ public static class Player
             case "drag" when n.Length == 4 && numbers:
                 Host.Frame(Step, new Touch { position = new Vector2(n[0], n[1]), deltaPosition = new Vector2(n[2], n[3]), deltaTime = Step, phase = TouchPhase.Moved });
                 break;
+            case "pref" when w.Length > 2 && int.TryParse(w[^1], out int value):
+                PlayerPrefs.SetInt(string.Join(" ", w[1..^1]), value);
+                break;
             default:
                 return Usage;
         }
@@ -55,6 +59,7 @@ public static class Player
 
     static string F(float f) => f.ToString("0.00");
     static string V(Vector3 v) => $"({F(v.x)},{F(v.y)},{F(v.z)})";
+    static string On(string name) => Find(name).activeSelf ? "on" : "off";
 
     static string Status()
     {
@@ -65,7 +70,10 @@ public static class Player
             for (j = i; j < d.Count && d[j] == d[i]; j++) { }
             gui.Add(j - i > 1 ? d[i] + "*" + (j - i) : d[i]);
         }
-        return $"scene={Host.scene} gui=[{string.Join(",", gui)}]";
+        string status = $"scene={Host.scene} gui=[{string.Join(",", gui)}]";
+        if (Host.scene == "MainMenu")
+            status += $" level=\"{Game.level_name}\" levelSelect={On("levelSelect")} mainButtons={On("mainButtons")} camera={V(Find("Main Camera").transform.position)}";
+        return status;
     }
 
     public static GameObject Find(string name) => Host.objects.Find(o => o && o.name == name);
@@ -75,8 +83,29 @@ public static class Player
         new GameObject("startUp", typeof(startUpScript));
     }
 
+    // Fills the scripts' fields as the scene would: art with blank textures named after the field,
+    // styles with a plain one, and components with those of the object that has the field's name.
+    static void Wire()
+    {
+        foreach (MonoBehaviour script in Host.objects.SelectMany(o => o.GetComponents<MonoBehaviour>()))
+            foreach (FieldInfo f in script.GetType().GetFields())
+                if (f.FieldType == typeof(Texture2D)) f.SetValue(script, new Texture2D(150, 80) { name = f.Name });
+                else if (f.FieldType == typeof(GUIStyle)) f.SetValue(script, new GUIStyle());
+                else if (typeof(Component).IsAssignableFrom(f.FieldType) && Find(f.Name) is GameObject o) f.SetValue(script, o.GetComponent(f.FieldType));
+    }
+
     public static void MainMenu()
     {
+        var showroomBus = new GameObject("showroomBus");
+        var camera = new GameObject("Main Camera", typeof(Camera), typeof(cameraRotationMain)) { tag = "MainCamera" };
+        camera.transform.rotation = Quaternion.Euler(40f, 0f, 0f);
+        camera.GetComponent<cameraRotationMain>().target = showroomBus.transform;
+        new GameObject("mainButtons").SetActive(false);
+        var levelSelect = new GameObject("levelSelect").AddComponent<levelSelectScriptTouch>();
+        // The grid spans x 180 to 1068 and the loading bar sits at y 750: one canvas point a pixel.
+        levelSelect.originalWidth = 1280f;
+        levelSelect.originalHeight = 800f;
+        Wire();
     }
 
     public static void Level()

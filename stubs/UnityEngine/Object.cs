@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine: objects, game objects, components and behaviours.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -57,6 +58,7 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
+        public T[] GetComponents<T>() => components.OfType<T>().ToArray();
         public GUIText guiText => GetComponent<GUIText>();
         public void SetActive(bool value) => activeSelf = value;
         public bool activeInHierarchy => activeSelf && (!transform.parent || transform.parent.gameObject.activeInHierarchy);
