@@ -59,7 +59,10 @@ public static class Player
 
     static string F(float f) => f.ToString("0.00");
     static string V(Vector3 v) => $"({F(v.x)},{F(v.y)},{F(v.z)})";
+    static string P(string name) => V(Find(name).transform.position);
+    static string R(string name) => Find(name).GetComponent<GUITexture>().screenRect is var r ? $"({F(r.x)},{F(r.y)},{F(r.width)},{F(r.height)})" : null;
     static string On(string name) => Find(name).activeSelf ? "on" : "off";
+    static T Get<T>(string name) where T : Component => Find(name).GetComponent<T>();
 
     static string Status()
     {
@@ -72,7 +75,14 @@ public static class Player
         }
         string status = $"scene={Host.scene} gui=[{string.Join(",", gui)}]";
         if (Host.scene == "MainMenu")
-            status += $" level=\"{Game.level_name}\" levelSelect={On("levelSelect")} mainButtons={On("mainButtons")} camera={V(Find("Main Camera").transform.position)}";
+            status += $" level=\"{Game.level_name}\" levelSelect={On("levelSelect")} mainButtons={On("mainButtons")} camera={P("Main Camera")}";
+        if (Host.scene.StartsWith("Level"))
+        {
+            var steering = Get<TouchSteering>("steeringWheel");
+            status += $" camera={P("Main Camera")} cab={P("cabCamera")} orbit={P("orbitCamera")} wheel={F(steering.transform.eulerAngles.z)} turn={F(steering.normalizedTurn)}"
+                + $" cabWheel={F(Find("cabWheel").transform.localRotation.eulerAngles.y)} gas={R("gasPedal")} brake={R("brakePedal")} gear={R("transmissionControl")}"
+                + $" paused={Get<ingameGUI>("ingame").pauze.ToString().ToLower()} timeScale={F(Time.timeScale)} mute={Get<AudioSource>("midPoint").mute.ToString().ToLower()}";
+        }
         return status;
     }
 
@@ -110,5 +120,39 @@ public static class Player
 
     public static void Level()
     {
+        var bus = new GameObject("bus");
+        var cab = new GameObject("cab");
+        cab.transform.parent = bus.transform;
+        cab.transform.position = new Vector3(0f, 2f, 2f);
+        var camera = new GameObject("Main Camera", typeof(Camera), typeof(cameraRotation)) { tag = "MainCamera" };
+        camera.transform.rotation = Quaternion.Euler(40f, 0f, 0f);
+        camera.GetComponent<cameraRotation>().target = bus.transform;
+        var cabCamera = new GameObject("cabCamera", typeof(Camera), typeof(cabCam));
+        cabCamera.transform.rotation = Quaternion.Euler(40f, 0f, 0f);
+        cabCamera.GetComponent<cabCam>().target = cab.transform;
+        var orbitCamera = new GameObject("orbitCamera", typeof(Camera), typeof(TouchRotateAroundTransform));
+        orbitCamera.transform.position = new Vector3(0f, 4f, -6f);
+        orbitCamera.GetComponent<TouchRotateAroundTransform>().pivotObject = bus.transform;
+
+        // The wheel and its camera stand far from the rest; the wheel is 10 ahead of the camera where it
+        // sees the screen point (200, 200), and 150 pixels there are 2.165 across.
+        var wheelCamera = new GameObject("wheelCamera", typeof(Camera)).GetComponent<Camera>();
+        wheelCamera.transform.position = new Vector3(1000f, 0f, 0f);
+        Ray ray = wheelCamera.ScreenPointToRay(new Vector3(200f, 200f, 0f));
+        var steeringWheel = new GameObject("steeringWheel", typeof(Collider), typeof(TouchSteering));
+        steeringWheel.transform.position = ray.origin + ray.direction * (10f / ray.direction.z);
+        steeringWheel.GetComponent<Collider>().size = new Vector3(4.33f, 4.33f, 0f);
+        steeringWheel.GetComponent<TouchSteering>().camToUse = wheelCamera;
+        var cabWheel = new GameObject("cabWheel", typeof(cabSteering));
+        cabWheel.transform.parent = cab.transform;
+        cabWheel.GetComponent<cabSteering>().wheelDegree = steeringWheel.GetComponent<TouchSteering>();
+
+        foreach (string control in new[] { "gasPedal", "brakePedal", "transmissionControl" })
+            new GameObject(control, typeof(GUITexture));
+        var hud = new GameObject("hud", typeof(positioningGUI)).GetComponent<positioningGUI>();
+        new GameObject("ingame", typeof(ingameGUI));
+        new GameObject("midPoint", typeof(AudioSource)).GetComponent<AudioSource>().mute = true;
+        Wire();
+        hud.pauseBtn = hud.pauseTex;
     }
 }
