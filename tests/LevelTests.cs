@@ -125,4 +125,89 @@ public class LevelTests
         Assert.Contains("gui=[pauseTex]", resumed);
         Assert.Contains(" paused=false timeScale=1.00 mute=false", resumed);
     }
+
+    [Fact]
+    public void AntiRollBarPushesTheWheelsApartByTheirTravel()
+    {
+        Level();
+        Assert.Contains(" force=(0.00,0.00,0.00) torque=(0.00,0.00,-3333.33) ", Run("wait 1"));
+    }
+
+    [Fact]
+    public void AirborneWheelCountsAsFullyExtended()
+    {
+        Level();
+        Player.Find("FR").transform.position = new Vector3(1f, 2f, 2f);
+        Assert.Contains(" force=(0.00,3333.33,0.00) torque=(-6666.67,0.00,-3333.33) ", Run("wait 1"));
+    }
+
+    [Fact]
+    public void TrailerWheelIsFlippedAndSpinsByRpm()
+    {
+        Player.Start();
+        Player.Run("tap 249 627");
+        Assert.Contains(" trailerWheel=(0.00,5.00,180.00) ", Run("wait 1"));
+        Assert.Contains(" trailerWheel=(2.00,5.00,180.00) ", Run("wait 1"));
+    }
+
+    [Fact]
+    public void EngineSoundPitchFollowsRpmUpTo2()
+    {
+        Assert.Contains(" pitch=1.50 ", Level());
+        Player.Find("bus").GetComponent<Bus_Script>().EngineRPM = -4000f;
+        Assert.Contains(" pitch=2.00 ", Run("wait 1"));
+    }
+
+    [Fact]
+    public void CollisionsSetTheFlagButNotWithNoHitObjects()
+    {
+        Level();
+        Assert.Contains(" hit=false ", Run("hit ground"));
+        Assert.Contains(" hit=true ", Run("hit wall"));
+        Assert.Equal("no object named nothing", Run("hit nothing"));
+    }
+
+    [Fact]
+    public void CountdownShowsTheSecondsLeftThenDestroysItsParent()
+    {
+        Level();
+        Assert.Contains("texts=[\" (2)\",", Run("wait 85"));
+        Assert.DoesNotContain(" (", Run("wait 150"));
+        Assert.Null(GameObject.Find("message"));
+    }
+
+    [Fact]
+    public void AnimationSpeedIsSetAtStart()
+    {
+        Assert.Contains(" speed=0.50 ", Level());
+    }
+
+    [Fact]
+    public void ShowFpsShowsTheRateOncePerSecondAndRemovesItWhenDisabled()
+    {
+        Level();
+        Assert.EndsWith(",\"33.3ms 30.00FPS\"]", Run("wait 85"));
+        Player.Find("showFps").GetComponent<ShowFps>().enabled = false;
+        Assert.Null(Player.Find("FPS Display"));
+    }
+
+    [Fact]
+    public void FpsCounterWritesTheMeanRate()
+    {
+        Level();
+        Assert.Contains(",\"30.00\",", Run("wait 85"));
+    }
+
+    [Fact]
+    public void FpsCounterWithoutAGUITextSaysSoAndDisablesItself()
+    {
+        Level();
+        var counter = new GameObject("bare", typeof(fps)).GetComponent<fps>();
+        var output = new System.IO.StringWriter();
+        Console.SetOut(output);
+        try { Run("wait 1"); }
+        finally { Console.SetOut(new System.IO.StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true }); }
+        Assert.Equal("FramesPerSecond needs a GUIText component!", output.ToString().Trim());
+        Assert.False(counter.enabled);
+    }
 }

@@ -10,7 +10,7 @@ using UnityEngine;
 public static class Player
 {
     const float Step = 1f / 30;
-    const string Usage = "usage: wait N | tap X Y | drag X Y DX DY | pref KEY VALUE";
+    const string Usage = "usage: wait N | tap X Y | drag X Y DX DY | pref KEY VALUE | hit NAME";
 
     public static void Main()
     {
@@ -51,6 +51,12 @@ public static class Player
             case "pref" when w.Length > 2 && int.TryParse(w[^1], out int value):
                 PlayerPrefs.SetInt(string.Join(" ", w[1..^1]), value);
                 break;
+            case "hit" when w.Length == 2:
+                foreach (string name in new[] { "bus", w[1] })
+                    if (!Find(name)) return "no object named " + name;
+                Host.Collide(Find("bus"), Find(w[1]));
+                Host.Frame(Step);
+                break;
             default:
                 return Usage;
         }
@@ -60,7 +66,13 @@ public static class Player
     static string F(float f) => f.ToString("0.00");
     static string V(Vector3 v) => $"({F(v.x)},{F(v.y)},{F(v.z)})";
     static string P(string name) => V(Find(name).transform.position);
-    static string R(string name) => Find(name).GetComponent<GUITexture>().screenRect is var r ? $"({F(r.x)},{F(r.y)},{F(r.width)},{F(r.height)})" : null;
+    static string R(string name)
+    {
+        Rect r = Get<GUITexture>(name).screenRect;
+        return $"({F(r.x)},{F(r.y)},{F(r.width)},{F(r.height)})";
+    }
+
+    static string B(bool b) => b ? "true" : "false";
     static string On(string name) => Find(name).activeSelf ? "on" : "off";
     static T Get<T>(string name) where T : Component => Find(name).GetComponent<T>();
 
@@ -79,9 +91,13 @@ public static class Player
         if (Host.scene.StartsWith("Level"))
         {
             var steering = Get<TouchSteering>("steeringWheel");
+            var body = Get<Rigidbody>("bus");
+            var texts = Host.objects.Where(o => o && o.guiText).Select(o => "\"" + o.guiText.text + "\"");
             status += $" camera={P("Main Camera")} cab={P("cabCamera")} orbit={P("orbitCamera")} wheel={F(steering.transform.eulerAngles.z)} turn={F(steering.normalizedTurn)}"
                 + $" cabWheel={F(Find("cabWheel").transform.localRotation.eulerAngles.y)} gas={R("gasPedal")} brake={R("brakePedal")} gear={R("transmissionControl")}"
-                + $" paused={Get<ingameGUI>("ingame").pauze.ToString().ToLower()} timeScale={F(Time.timeScale)} mute={Get<AudioSource>("midPoint").mute.ToString().ToLower()}";
+                + $" paused={B(Get<ingameGUI>("ingame").pauze)} timeScale={F(Time.timeScale)} mute={B(Get<AudioSource>("midPoint").mute)}"
+                + $" pitch={F(Get<AudioSource>("bus").pitch)} force={V(body.force)} torque={V(body.torque)} trailerWheel={V(Find("trailerWheel").transform.eulerAngles)}"
+                + $" hit={B(Get<ingameGUI>("ingame").hittedSomething)} speed={F(Get<Animation>("arrow")["UpDownAnimation"].speed)} texts=[{string.Join(",", texts)}]";
         }
         return status;
     }
@@ -104,12 +120,19 @@ public static class Player
                 else if (typeof(Component).IsAssignableFrom(f.FieldType) && Find(f.Name) is GameObject o) f.SetValue(script, o.GetComponent(f.FieldType));
     }
 
+    // A camera whose orbit script has the target, starting at a pitch of 40 degrees.
+    static GameObject Orbit(string name, Type script, Transform target)
+    {
+        var camera = new GameObject(name, typeof(Camera), script);
+        camera.transform.rotation = Quaternion.Euler(40f, 0f, 0f);
+        script.GetField("target").SetValue(camera.GetComponent(script), target);
+        return camera;
+    }
+
     public static void MainMenu()
     {
         var showroomBus = new GameObject("showroomBus");
-        var camera = new GameObject("Main Camera", typeof(Camera), typeof(cameraRotationMain)) { tag = "MainCamera" };
-        camera.transform.rotation = Quaternion.Euler(40f, 0f, 0f);
-        camera.GetComponent<cameraRotationMain>().target = showroomBus.transform;
+        Orbit("Main Camera", typeof(cameraRotationMain), showroomBus.transform).tag = "MainCamera";
         new GameObject("mainButtons").SetActive(false);
         var levelSelect = new GameObject("levelSelect").AddComponent<levelSelectScriptTouch>();
         // The grid spans x 180 to 1068 and the loading bar sits at y 750: one canvas point a pixel.
@@ -118,18 +141,36 @@ public static class Player
         Wire();
     }
 
+    static GameObject Place(GameObject o, Transform parent, Vector3 position)
+    {
+        o.transform.parent = parent;
+        o.transform.position = position;
+        return o;
+    }
+
+    static void Box(GameObject o, Vector3 position, Vector3 size) => Place(o, null, position).GetComponent<Collider>().size = size;
+
     public static void Level()
     {
-        var bus = new GameObject("bus");
-        var cab = new GameObject("cab");
-        cab.transform.parent = bus.transform;
-        cab.transform.position = new Vector3(0f, 2f, 2f);
-        var camera = new GameObject("Main Camera", typeof(Camera), typeof(cameraRotation)) { tag = "MainCamera" };
-        camera.transform.rotation = Quaternion.Euler(40f, 0f, 0f);
-        camera.GetComponent<cameraRotation>().target = bus.transform;
-        var cabCamera = new GameObject("cabCamera", typeof(Camera), typeof(cabCam));
-        cabCamera.transform.rotation = Quaternion.Euler(40f, 0f, 0f);
-        cabCamera.GetComponent<cabCam>().target = cab.transform;
+        var ground = new GameObject("ground", typeof(Collider)) { tag = "noHit" };
+        Box(ground, new Vector3(0f, -0.5f, 0f), new Vector3(100f, 1f, 100f));
+        Box(new GameObject("wall", typeof(Collider)), new Vector3(5f, 1f, 0f), new Vector3(1f, 2f, 10f));
+        var bus = new GameObject("bus", typeof(Rigidbody), typeof(Bus_Script), typeof(AudioSource), typeof(engineSound), typeof(hitSomething), typeof(antiRollBar));
+        // The bus's drive is not among the scripts: the engine runs at half its top.
+        bus.GetComponent<Bus_Script>().EngineRPM = 1500f;
+        bus.GetComponent<Bus_Script>().MaxEngineRPM = 3000f;
+        // Both front wheels stand on the ground, the left one lower on its springs.
+        var bar = bus.GetComponent<antiRollBar>();
+        bar.WheelL = Place(new GameObject("FL", typeof(WheelCollider)), bus.transform, new Vector3(-1f, 0.6f, 2f)).GetComponent<WheelCollider>();
+        bar.WheelR = Place(new GameObject("FR", typeof(WheelCollider)), bus.transform, new Vector3(1f, 0.7f, 2f)).GetComponent<WheelCollider>();
+        // The physics would spin and steer the trailer's wheel; here it is given an rpm and an angle.
+        var rr = Place(new GameObject("Rr", typeof(WheelCollider)), null, new Vector3(0f, 0.5f, -6f)).GetComponent<WheelCollider>();
+        rr.rpm = 10f;
+        rr.steerAngle = 5f;
+        new GameObject("trailerWheel", typeof(trailerWheelAlignment)).GetComponent<trailerWheelAlignment>().CorrespondingCollider = rr;
+        var cab = Place(new GameObject("cab"), bus.transform, new Vector3(0f, 2f, 2f));
+        Orbit("Main Camera", typeof(cameraRotation), bus.transform).tag = "MainCamera";
+        Orbit("cabCamera", typeof(cabCam), cab.transform);
         var orbitCamera = new GameObject("orbitCamera", typeof(Camera), typeof(TouchRotateAroundTransform));
         orbitCamera.transform.position = new Vector3(0f, 4f, -6f);
         orbitCamera.GetComponent<TouchRotateAroundTransform>().pivotObject = bus.transform;
@@ -140,18 +181,21 @@ public static class Player
         wheelCamera.transform.position = new Vector3(1000f, 0f, 0f);
         Ray ray = wheelCamera.ScreenPointToRay(new Vector3(200f, 200f, 0f));
         var steeringWheel = new GameObject("steeringWheel", typeof(Collider), typeof(TouchSteering));
-        steeringWheel.transform.position = ray.origin + ray.direction * (10f / ray.direction.z);
-        steeringWheel.GetComponent<Collider>().size = new Vector3(4.33f, 4.33f, 0f);
+        Box(steeringWheel, ray.origin + ray.direction * (10f / ray.direction.z), new Vector3(4.33f, 4.33f, 0f));
         steeringWheel.GetComponent<TouchSteering>().camToUse = wheelCamera;
-        var cabWheel = new GameObject("cabWheel", typeof(cabSteering));
-        cabWheel.transform.parent = cab.transform;
-        cabWheel.GetComponent<cabSteering>().wheelDegree = steeringWheel.GetComponent<TouchSteering>();
+        Place(new GameObject("cabWheel", typeof(cabSteering)), cab.transform, cab.transform.position).GetComponent<cabSteering>().wheelDegree = steeringWheel.GetComponent<TouchSteering>();
 
         foreach (string control in new[] { "gasPedal", "brakePedal", "transmissionControl" })
             new GameObject(control, typeof(GUITexture));
         var hud = new GameObject("hud", typeof(positioningGUI)).GetComponent<positioningGUI>();
         new GameObject("ingame", typeof(ingameGUI));
         new GameObject("midPoint", typeof(AudioSource)).GetComponent<AudioSource>().mute = true;
+
+        var message = new GameObject("message");
+        Place(new GameObject("countdown", typeof(GUIText), typeof(destroyGuiText)), message.transform, Vector3.zero).GetComponent<destroyGuiText>().destroySeconds = 5;
+        new GameObject("arrow", typeof(Animation), typeof(setAnimationSpeed)).GetComponent<Animation>().states["UpDownAnimation"] = new AnimationState();
+        new GameObject("fps", typeof(GUIText), typeof(fps));
+        new GameObject("showFps", typeof(ShowFps));
         Wire();
         hud.pauseBtn = hud.pauseTex;
     }

@@ -21,8 +21,8 @@ namespace UnityEngine
         public static void DestroyImmediate(Object obj)
         {
             if (obj is GameObject gone)
-                foreach (GameObject o in Host.objects.ToArray())
-                    if (o && o.transform.IsChildOf(gone.transform))
+                foreach (GameObject o in Host.objects.Where(o => o && o.transform.IsChildOf(gone.transform)).ToArray())
+                    if (o)
                     {
                         foreach (Component c in o.components.ToArray())
                             if (c is Behaviour b && Host.Runs(b)) Host.Call(b, "OnDisable");
@@ -114,7 +114,7 @@ namespace UnityEngine
         public Vector3 up => rotation * Vector3.up;
         public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
         public Vector3 InverseTransformPoint(Vector3 point) => Quaternion.Inverse(rotation) * (point - position);
-        internal bool IsChildOf(Transform t) => this == t || parent && parent.IsChildOf(t);
+        internal bool IsChildOf(Transform t) => this == t || parent != null && parent.IsChildOf(t);
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
