@@ -83,7 +83,7 @@ public class TouchSteering : MonoBehaviour
 				else
 				{
 					// Normalised to 0..360; -30 becomes 330. A jump above 300 degrees counts as a
-					// wrap: 350 to 10 adds +20, and 10 to 350 adds nothing.
+					// wrap: 350 to 10 adds +20, and 10 to 350 adds -20.
 					newAngle   = (360 + Mathf.Atan2((hit.point.x - myTransform.position.x), ((hit.point.y - myTransform.position.y))) * Mathf.Rad2Deg) % 360;
 					
 					//evite le changement d'angle lors de la transition 0/360
@@ -91,6 +91,8 @@ public class TouchSteering : MonoBehaviour
 						angleSum += (newAngle - previousAngle);				
 					else if(newAngle - previousAngle < 0)
 						angleSum += 360 + (newAngle - previousAngle);	
+					else
+						angleSum += (newAngle - previousAngle) - 360;
 				
 					// With MAX_ROTATION at 360 this keeps normalizedTurn within -1..1.
 					angleSum = Mathf.Clamp(angleSum, -MAX_ROTATION, MAX_ROTATION); //limite la rotation
@@ -143,7 +145,7 @@ public class TouchSteering : MonoBehaviour
 		{
 			Ray ray = camToUse.ScreenPointToRay(position);	
 			RaycastHit hit = new RaycastHit();
-			if(Physics.Raycast(ray, out hit))
+			if(Physics.Raycast(ray, out hit) && hit.collider.gameObject.name == this.name)
 			{
 				    return true;   
 			}

@@ -14,6 +14,6 @@ public class cabSteering : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// A normalizedTurn of ±1 turns the cab wheel a full ±360 degrees about its local Y axis.
-		transform.localRotation = origRotation * Quaternion.Euler(origRotation.x, wheelDegree.normalizedTurn * 360,origRotation.z);
+		transform.localRotation = origRotation * Quaternion.Euler(0, wheelDegree.normalizedTurn * 360,0);
 	}
 }

@@ -29,20 +29,20 @@ public class levelSelectScriptTouch : MonoBehaviour
     public Transform mainButtons;
     public Texture2D progressBar;
     public GUIStyle gui;
-    public float originalWidth = 800f;
-    public float originalHeight = 1280f;
+    public float originalWidth = 1280f;
+    public float originalHeight = 800f;
     private Vector3 scale;
     private AsyncOperation async = null;
     private bool showLoadingBar = false;
     private float progress = 0f;
 
     /// <summary>
-    /// Lays out the grid on an 800x1280 reference canvas scaled to the screen; the level name set
+    /// Lays out the grid on a 1280x800 reference canvas scaled to the screen; the level name set
     /// here is also the scene name that gets loaded.
     /// </summary>
     private void OnGUI()
     {
-        // Example: a 1600x2560 screen gives a scale of 2, so the rect at x 180 is drawn at x 360.
+        // Example: a 2560x1600 screen gives a scale of 2, so the rect at x 180 is drawn at x 360.
         scale.x = Screen.width / originalWidth;
         scale.y = Screen.height / originalHeight;
         scale.z = 1f;

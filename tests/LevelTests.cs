@@ -55,6 +55,11 @@ public class LevelTests
         Game.joystickX = 1f;
         try { Assert.Contains(" camera=(0.00,3.86,-4.60) cab=(0.00,5.86,-2.60) orbit=(-0.63,", Run("drag 640 400 10 0")); }
         finally { Game.joystickX = 0f; }
+        // Something else before the wheel's camera, away from the wheel, does not stop the orbit.
+        var crate = new GameObject("crate", typeof(Collider));
+        crate.transform.position = new Vector3(1000f, 0f, 10f);
+        crate.GetComponent<Collider>().size = new Vector3(2f, 2f, 0f);
+        Assert.Contains(" camera=(-0.32,3.86,-4.59) ", Run("drag 640 400 10 0"));
     }
 
     [Fact]
@@ -86,7 +91,7 @@ public class LevelTests
         float step = 2f * MathF.Atan2(10f, 100f) * Mathf.Rad2Deg;
         Assert.Equal(step / 360f, Steering.normalizedTurn, 4);
         Run("drag 190 300 0 0");
-        Assert.Equal(step / 360f, Steering.normalizedTurn, 4);
+        Assert.Equal(0f, Steering.normalizedTurn, 4);
         Run("drag 271 271 0 0", "drag 271 129 0 0", "drag 129 129 0 0", "drag 129 271 0 0", "drag 183 298 0 0", "drag 217 298 0 0", "drag 271 271 0 0", "drag 271 129 0 0");
         Assert.Equal(1f, Steering.normalizedTurn, 4);
     }

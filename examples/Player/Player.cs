@@ -134,10 +134,7 @@ public static class Player
         var showroomBus = new GameObject("showroomBus");
         Orbit("Main Camera", typeof(cameraRotationMain), showroomBus.transform).tag = "MainCamera";
         new GameObject("mainButtons").SetActive(false);
-        var levelSelect = new GameObject("levelSelect").AddComponent<levelSelectScriptTouch>();
-        // The grid spans x 180 to 1068 and the loading bar sits at y 750: one canvas point a pixel.
-        levelSelect.originalWidth = 1280f;
-        levelSelect.originalHeight = 800f;
+        new GameObject("levelSelect").AddComponent<levelSelectScriptTouch>();
         Wire();
     }
 
