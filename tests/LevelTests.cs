@@ -56,9 +56,7 @@ public class LevelTests
         try { Assert.Contains(" camera=(0.00,3.86,-4.60) cab=(0.00,5.86,-2.60) orbit=(-0.63,", Run("drag 640 400 10 0")); }
         finally { Game.joystickX = 0f; }
         // Something else before the wheel's camera, away from the wheel, does not stop the orbit.
-        var crate = new GameObject("crate", typeof(Collider));
-        crate.transform.position = new Vector3(1000f, 0f, 10f);
-        crate.GetComponent<Collider>().size = new Vector3(2f, 2f, 0f);
+        Player.Box(new GameObject("crate", typeof(Collider)), new Vector3(1000f, 0f, 10f), new Vector3(2f, 2f, 0f));
         Assert.Contains(" camera=(-0.32,3.86,-4.59) ", Run("drag 640 400 10 0"));
     }
 

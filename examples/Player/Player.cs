@@ -145,7 +145,7 @@ public static class Player
         return o;
     }
 
-    static void Box(GameObject o, Vector3 position, Vector3 size) => Place(o, null, position).GetComponent<Collider>().size = size;
+    public static void Box(GameObject o, Vector3 position, Vector3 size) => Place(o, null, position).GetComponent<Collider>().size = size;
 
     public static void Level()
     {
