@@ -15,48 +15,21 @@ public class positioningGUI : MonoBehaviour
 
 	public virtual void Start()
 	{
-		var num = Screen.width * 0.089f;
 		var pixelInset = gasPedal.pixelInset;
-		float width;
-		pixelInset.width = width = num;
-		Rect rect;
-		gasPedal.pixelInset = rect = pixelInset;
-		var num2 = Screen.height * 0.28f;
-		var pixelInset2 = gasPedal.pixelInset;
-		float height;
-		pixelInset2.height = height = num2;
-		Rect rect2;
-		gasPedal.pixelInset = rect2 = pixelInset2;
-		var num3 = Screen.width * 0.092f;
-		var pixelInset3 = brakePedal.pixelInset;
-		float width2;
-		pixelInset3.width = width2 = num3;
-		Rect rect3;
-		brakePedal.pixelInset = rect3 = pixelInset3;
-		var num4 = Screen.height * 0.19f;
-		var pixelInset4 = brakePedal.pixelInset;
-		float height2;
-		pixelInset4.height = height2 = num4;
-		Rect rect4;
-		brakePedal.pixelInset = rect4 = pixelInset4;
-		var num5 = Screen.width * 0.084f;
-		var pixelInset5 = transmissionControl.pixelInset;
-		float width3;
-		pixelInset5.width = width3 = num5;
-		Rect rect5;
-		transmissionControl.pixelInset = rect5 = pixelInset5;
-		var num6 = Screen.height * 0.27f;
-		var pixelInset6 = transmissionControl.pixelInset;
-		float height3;
-		pixelInset6.height = height3 = num6;
-		Rect rect6;
-		transmissionControl.pixelInset = rect6 = pixelInset6;
-		var transform = gasPedal.transform;
-		transform.position = Camera.main.ScreenToViewportPoint(new Vector3(Screen.width - gasPedal.pixelInset.width, 10f, 0f));
-		var transform2 = brakePedal.transform;
-		transform2.position = Camera.main.ScreenToViewportPoint(new Vector3(Screen.width - gasPedal.pixelInset.width - brakePedal.pixelInset.width, 10f, 0f));
-		var transform3 = transmissionControl.transform;
-		transform3.position = Camera.main.ScreenToViewportPoint(new Vector3(Screen.width - transmissionControl.pixelInset.width, Screen.height / 2, 0f));
+		pixelInset.width = Screen.width * 0.089f;
+		pixelInset.height = Screen.height * 0.28f;
+		gasPedal.pixelInset = pixelInset;
+		pixelInset = brakePedal.pixelInset;
+		pixelInset.width = Screen.width * 0.092f;
+		pixelInset.height = Screen.height * 0.19f;
+		brakePedal.pixelInset = pixelInset;
+		pixelInset = transmissionControl.pixelInset;
+		pixelInset.width = Screen.width * 0.084f;
+		pixelInset.height = Screen.height * 0.27f;
+		transmissionControl.pixelInset = pixelInset;
+		gasPedal.transform.position = Camera.main.ScreenToViewportPoint(new Vector3(Screen.width - gasPedal.pixelInset.width, 10f, 0f));
+		brakePedal.transform.position = Camera.main.ScreenToViewportPoint(new Vector3(Screen.width - gasPedal.pixelInset.width - brakePedal.pixelInset.width, 10f, 0f));
+		transmissionControl.transform.position = Camera.main.ScreenToViewportPoint(new Vector3(Screen.width - transmissionControl.pixelInset.width, Screen.height / 2, 0f));
 	}
 
 	public virtual void OnGUI()
@@ -74,8 +47,7 @@ public class positioningGUI : MonoBehaviour
 				pauseBtn = pauseTex;
 				Time.timeScale = 1f;
 				ingame.pauze = false;
-				var component = (AudioSource)GameObject.Find("midPoint").GetComponent(typeof(AudioSource));
-				component.mute = false;
+				((AudioSource)GameObject.Find("midPoint").GetComponent(typeof(AudioSource))).mute = false;
 			}
 		}
 	}
