@@ -37,21 +37,21 @@ public class cabCam : MonoBehaviour
 
     private void Start()
     {
-        var vector = transform.eulerAngles;
-        x = vector.y;
-        y = vector.x;
-        var quaternion = Quaternion.Euler(y, x, 0f);
-        Vector3 position = (quaternion * new Vector3(0f, 0f, -distance)) + target.position;
-        transform.rotation = quaternion;
+        var angles = transform.eulerAngles;
+        x = angles.y;
+        y = angles.x;
+        var rotation = Quaternion.Euler(y, x, 0f);
+        Vector3 position = (rotation * new Vector3(0f, 0f, -distance)) + target.position;
+        transform.rotation = rotation;
         transform.position = position;
     }
 
     private void Update()
     {
-        Vector3 lhs = transform.TransformDirection(Vector3.up);
-        Vector3 rhs = target.transform.TransformDirection(Vector3.up);
+        Vector3 cameraUp = transform.TransformDirection(Vector3.up);
+        Vector3 targetUp = target.transform.TransformDirection(Vector3.up);
         // While the camera is upside down relative to the target, horizontal drags are reversed.
-        if (Vector3.Dot(lhs, rhs) < 0f)
+        if (Vector3.Dot(cameraUp, targetUp) < 0f)
         {
             xsign = -1;
         }
@@ -68,14 +68,14 @@ public class cabCam : MonoBehaviour
             // touches add up in one frame.
             if ((touch.phase == TouchPhase.Moved) && !guiHit())
             {
-                Vector2 vector2 = FixedTouchDelta(touch);
+                Vector2 touchDelta = FixedTouchDelta(touch);
                 // Example: a 10 pixel drag times speed 20 times 0.02 turns 4 degrees.
-                x += (xsign * vector2.x) * xSpeed * 0.02f;
-                y -= (vector2.y * ySpeed) * 0.02f;
+                x += (xsign * touchDelta.x) * xSpeed * 0.02f;
+                y -= (touchDelta.y * ySpeed) * 0.02f;
                 y = Mathf.Clamp(y, yMinLimit, yMaxLimit);
-                var quaternion = Quaternion.Euler(y, x, 0f);
-                Vector3 position = (quaternion * new Vector3(0f, 0f, -distance)) + target.position;
-                transform.rotation = quaternion;
+                var rotation = Quaternion.Euler(y, x, 0f);
+                Vector3 position = (rotation * new Vector3(0f, 0f, -distance)) + target.position;
+                transform.rotation = rotation;
                 transform.position = position;
             }
         }

@@ -31,21 +31,21 @@ public class cameraRotationMain : MonoBehaviour
 
     private void Start()
     {
-        var vector = transform.eulerAngles;
-        x = vector.y;
-        y = vector.x;
-        var quaternion = Quaternion.Euler(y, x, 0f);
-        Vector3 position = (quaternion * new Vector3(0f, 0f, -distance)) + target.position;
-        transform.rotation = quaternion;
+        var angles = transform.eulerAngles;
+        x = angles.y;
+        y = angles.x;
+        var rotation = Quaternion.Euler(y, x, 0f);
+        Vector3 position = (rotation * new Vector3(0f, 0f, -distance)) + target.position;
+        transform.rotation = rotation;
         transform.position = position;
     }
 
     private void Update()
     {
-        Vector3 lhs = transform.TransformDirection(Vector3.up);
-        Vector3 rhs = target.transform.TransformDirection(Vector3.up);
+        Vector3 cameraUp = transform.TransformDirection(Vector3.up);
+        Vector3 targetUp = target.transform.TransformDirection(Vector3.up);
         // Reverses horizontal drags while the camera is upside down relative to the target.
-        if (Vector3.Dot(lhs, rhs) < 0f)
+        if (Vector3.Dot(cameraUp, targetUp) < 0f)
         {
             xsign = -1;
         }
@@ -60,15 +60,15 @@ public class cameraRotationMain : MonoBehaviour
             touchPosition = touch.position;
             if (touch.phase == TouchPhase.Moved)
             {
-                Vector2 vector2 = FixedTouchDelta(touch);
+                Vector2 touchDelta = FixedTouchDelta(touch);
                 // A 10 pixel drag at speed 20 turns 4 degrees; pitch stays within yMinLimit to
                 // yMaxLimit.
-                x += (xsign * vector2.x) * xSpeed * 0.02f;
-                y -= (vector2.y * ySpeed) * 0.02f;
+                x += (xsign * touchDelta.x) * xSpeed * 0.02f;
+                y -= (touchDelta.y * ySpeed) * 0.02f;
                 y = Mathf.Clamp(y, yMinLimit, yMaxLimit);
-                var quaternion = Quaternion.Euler(y, x, 0f);
-                Vector3 position = (quaternion * new Vector3(0f, 0f, -distance)) + target.position;
-                transform.rotation = quaternion;
+                var rotation = Quaternion.Euler(y, x, 0f);
+                Vector3 position = (rotation * new Vector3(0f, 0f, -distance)) + target.position;
+                transform.rotation = rotation;
                 transform.position = position;
             }
         }
