@@ -50,7 +50,7 @@ public class ShowFps : MonoBehaviour
             gui.pixelOffset = new Vector2(5f, 55f);
         }
         // Example: 30 frames over 0.5 s gives 60 FPS and 16.7 ms.
-        float framesPerSecond = (float)(((double)frames) / (realtimeSinceStartup - lastInterval));
+        float framesPerSecond = (float)(frames / (realtimeSinceStartup - lastInterval));
         float msPerFrame = 1000f / Mathf.Max(framesPerSecond, 0.00001f);
         gui.text = msPerFrame.ToString("f1") + "ms " + framesPerSecond.ToString("f2") + "FPS";
         frames = 0;

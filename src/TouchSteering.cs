@@ -53,7 +53,7 @@ public class TouchSteering : MonoBehaviour
 		myTransform = transform;
 		// Runs at 30 Hz instead of every frame, so SPRING decays the wheel per tick whatever the
 		// frame rate.
-		InvokeRepeating("RotateWheelIfTouched", 0.1f, (float)(1f/30));
+		InvokeRepeating("RotateWheelIfTouched", 0.1f, 1f/30);
 	}
 	
 	// Rotates the wheel when it is touched

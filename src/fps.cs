@@ -38,7 +38,7 @@ public class fps : MonoBehaviour
         {
             return;
         }
-        guiText.text = string.Empty + (accum / frames).ToString("f2");
+        guiText.text = (accum / frames).ToString("f2");
         timeleft = updateInterval;
         accum = 0f;
         frames = 0;

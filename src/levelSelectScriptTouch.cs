@@ -156,7 +156,7 @@ public class levelSelectScriptTouch : MonoBehaviour
             loadLevel();
         }
         // Hides this picker and shows the main buttons again without leaving the scene.
-        if (GUI.Button(new Rect(800f, 584f, (float)backBtn.width, (float)backBtn.height), backBtn, gui))
+        if (GUI.Button(new Rect(800f, 584f, backBtn.width, backBtn.height), backBtn, gui))
         {
             gameObject.SetActive(false);
             mainButtons.gameObject.SetActive(true);
@@ -164,7 +164,7 @@ public class levelSelectScriptTouch : MonoBehaviour
         // Drawn only after loadLevel has started a load.
         if (this.showLoadingBar &&  this.async != null)
         {
-            GUI.DrawTexture(new Rect(0f, 750f, (float)(Screen.width * 1), 50f), progressBar);
+            GUI.DrawTexture(new Rect(0f, 750f, Screen.width, 50f), progressBar);
         }
         GUI.matrix = matrix;
     }
